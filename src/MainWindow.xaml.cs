@@ -32,6 +32,7 @@ namespace WallpaperExtender_Presentation
             if (this.WallpaperUISetList.Count > 0)
                 return;
 
+            this.environmentInfo();
             foreach (System.Windows.Forms.Screen screen in System.Windows.Forms.Screen.AllScreens)
             {
                 // The count before adding is used as the label, so screens are numbered from 0.

@@ -76,6 +76,7 @@ namespace WallpaperExtender_Presentation
             
                 this.createWallpaperPreviewImage();
             }
+            this.createScreenBorder();
             
             
         }
