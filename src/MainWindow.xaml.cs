@@ -25,7 +25,7 @@ namespace WallpaperExtender_Presentation
         }
 
         //Generate a UI set for each connected screen
-        private void button_Click(object sender, RoutedEventArgs e)
+        private void detectScreensButton_Click(object sender, RoutedEventArgs e)
         {
             // Screens are detected only once; later clicks return so controls and previews are not
             // added twice.
