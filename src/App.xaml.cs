@@ -1,5 +1,4 @@
 namespace WallpaperExtender_Presentation {
-    using WallpaperExtender_Domain;
     
     
     /// <summary>

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Threading;
-using WallpaperExtender_Presentation;
 using WallpaperExtender_Domain;
-using System.Xml.Serialization;
 
 namespace WallpaperExtender_Presentation
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using WallpaperExtender_Presentation;
 using WallpaperExtender_Domain;
 using System.Windows.Controls;
 using Microsoft.Win32;      //For OpenFileDialog

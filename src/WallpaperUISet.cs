@@ -1,6 +1,3 @@
-using WallpaperExtender_Presentation;
-using WallpaperExtender_Domain;
-
 namespace WallpaperExtender_Presentation
 {
     /// <summary>
