@@ -57,7 +57,7 @@ namespace WallpaperExtender_Presentation
 
         private void addMonitorList(System.Windows.Forms.Screen monitor)
         {
-            this.screensListBox.Items.Add("Name: " + monitor.DeviceName.ToString());
+            this.screensListBox.Items.Add("Name: " + monitor.DeviceName);
             this.screensListBox.Items.Add("Primary: " + monitor.Primary.ToString());
             this.screensListBox.Items.Add("Resolution: " + monitor.Bounds.Width + " x " + monitor.Bounds.Height + "px");
             this.screensListBox.Items.Add("X: " + monitor.Bounds.X.ToString() + " Y: " + monitor.Bounds.Y.ToString());

@@ -121,12 +121,10 @@ namespace WallpaperExtender_Presentation
         {
             this.PathTextBox = new TextBox();
             this.PathTextBox.Margin = new Thickness(0,0,65,0);
-            this.PathTextBox.TextWrapping = TextWrapping.Wrap;
             this.PathTextBox.VerticalAlignment = VerticalAlignment.Center;
             this.PathTextBox.HorizontalAlignment = HorizontalAlignment.Right;
             this.PathTextBox.VerticalContentAlignment = VerticalAlignment.Center;
             this.PathTextBox.IsReadOnly = true;
-            // This later NoWrap setting replaces the Wrap set above.
             this.PathTextBox.TextWrapping = TextWrapping.NoWrap;
             this.PathTextBox.Width = 300;
             this.PathTextBox.Height = 22;

@@ -90,7 +90,6 @@ namespace WallpaperExtender_Presentation
                                                                 (int)this.ScreenGrid.Height
                                                                );
             this.ScreenGrid.Children.Add(this.WallpaperPreviewImage);
-            wm = null;
         }
     }
 }
